@@ -380,17 +380,22 @@ namespace CodeStage.AntiCheat.Detectors
 			{
 				matDrawer.mainTexture = null;
 				matDrawer.shader = null;
+				Destroy(matDrawer);
 				matDrawer = null;
 				shDrawer = null;
+				Destroy(textureA);
 				textureA = null;
+				Destroy(textureB);
 				textureB = null;
 				// Frees the render texture's GPU memory.
 				checkRT.DiscardContents();
 				checkRT.Release();
+				Destroy(checkRT);
 				checkRT = null;
 			}
 
 			instancesCount--;
+			SceneManager.sceneLoaded -= OnSceneLoaded;
 		}
 
 		private void OnSceneLoaded(Scene arg0, LoadSceneMode arg1)

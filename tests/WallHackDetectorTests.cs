@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using CodeStage.AntiCheat.Detectors;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -44,6 +45,15 @@ namespace Security.Tests
 			GameObject go = new GameObject("Placed");
 			placed.Add(go);
 			return go.AddComponent<WallHackDetector>();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private WeakReference StartAndDispose()
+		{
+			WallHackDetector.StartDetection(Report);
+			WeakReference detector = new WeakReference(WallHackDetector.StaticInstance);
+			WallHackDetector.Dispose();
+			return detector;
 		}
 
 		private int Logged(string level)
@@ -139,6 +149,12 @@ namespace Security.Tests
 		[Fact]
 		public void SceneLoadDisposesADetectorUnlessItPersists()
 		{
+			// A disposed detector is let go of, so no later scene load reaches it.
+			WeakReference disposed = StartAndDispose();
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			Assert.False(disposed.IsAlive);
+
 			WallHackDetector.StartDetection(Report);
 			SceneManager.LoadScene("Next");
 			Assert.Null(WallHackDetector.StaticInstance);
