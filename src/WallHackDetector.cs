@@ -91,8 +91,8 @@ namespace CodeStage.AntiCheat.Detectors
 		/// <param name="detectionMethod">Method to call on detection.</param>
 		public static void StartDetection(UnityAction detectionMethod)
 		{
-			// Reading through _WallHackDetector creates the detector if none exists yet.
-			StartDetection(detectionMethod, _WallHackDetector.spawnPosition);
+			// Reading through Instance creates the detector if none exists yet.
+			StartDetection(detectionMethod, Instance.spawnPosition);
 		}
 
 		/// <summary>
@@ -102,7 +102,7 @@ namespace CodeStage.AntiCheat.Detectors
 		/// <param name="spawnPosition">World position of the detector's service objects.</param>
 		public static void StartDetection(UnityAction detectionMethod, Vector3 spawnPosition)
 		{
-			StartDetection(detectionMethod, spawnPosition, _WallHackDetector.maxFalsePositives);
+			StartDetection(detectionMethod, spawnPosition, Instance.maxFalsePositives);
 		}
 
 		/// <summary>
@@ -115,7 +115,7 @@ namespace CodeStage.AntiCheat.Detectors
 		/// </param>
 		public static void StartDetection(UnityAction detectionMethod, Vector3 spawnPosition, byte maxFalsePositives)
 		{
-			_WallHackDetector.StartDetectionInternal(detectionMethod, spawnPosition, maxFalsePositives);
+			Instance.StartDetectionInternal(detectionMethod, spawnPosition, maxFalsePositives);
 		}
 
 		/// <summary>
@@ -268,7 +268,7 @@ namespace CodeStage.AntiCheat.Detectors
 
 		private const string _WH_DETECTOR_SERVICE_NAME = "[WH Detector Service]";
 
-		private static WallHackDetector _WallHackDetector
+		private static WallHackDetector Instance
 		{
 			get
 			{
@@ -311,7 +311,7 @@ namespace CodeStage.AntiCheat.Detectors
 		private float chForce;
 
 		// wireframe-based
-		private GameObject wfTarget;
+		private GameObject raycastTarget;
 		private Camera wfCam;
 		private MeshRenderer mrChecker;
 		private MeshRenderer mrWireframe;
@@ -329,8 +329,8 @@ namespace CodeStage.AntiCheat.Detectors
 		private Color colorB = Color.black;
 
 		// raycast-based
-		private int rLayerVs3x3 = -1;
-		private int rLayerMaskVs3x3 = -1;
+		private int whLayer = -1;
+		private int whLayerMask = -1;
 		/// <summary>
 		/// A fixed 10-slot buffer avoids allocating per raycast. Only whether anything was hit
 		/// matters.
@@ -339,7 +339,7 @@ namespace CodeStage.AntiCheat.Detectors
 
 		// common checkers
 		private byte rigidbodyFP;
-		private byte rgFalsePositives;
+		private byte raycastFalsePositives;
 		private byte wfFalsePositives;
 		private byte controllerFP;
 		#endregion
@@ -398,7 +398,7 @@ namespace CodeStage.AntiCheat.Detectors
 			SceneManager.sceneLoaded -= OnSceneLoaded;
 		}
 
-		private void OnSceneLoaded(Scene arg0, LoadSceneMode arg1)
+		private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
 		{
 			CheckForSceneLoad();
 		}
@@ -518,7 +518,7 @@ namespace CodeStage.AntiCheat.Detectors
 			rigidbodyFP = 0;
 			controllerFP = 0;
 			wfFalsePositives = 0;
-			rgFalsePositives = 0;
+			raycastFalsePositives = 0;
 
 			StartCoroutine(InitDetectorCoroutine());
 
@@ -606,23 +606,23 @@ namespace CodeStage.AntiCheat.Detectors
 				return;
 			}
 
-			if (rLayerVs3x3 == -1)
+			if (whLayer == -1)
 			{
 				// Both lookups use the same layer name, and -1 means not looked up yet.
 				// NameToLayer also returns -1 for an unknown name, in which case the lookup
 				// repeats on every call.
-				rLayerVs3x3 = LayerMask.NameToLayer(StringEncryptor.Decrypt(new byte[] { 129, 81, 169, 160, 36, 147, 126, 121, 111, 220, 209, 107, 30, 111, 167, 51, 136, 135, 113, 235, 43, 124, 174, 232, 118, 53, 138, 119, 228, 194, 80, 186, 106, 28, 153, 134, 12, 62, 161, 123, 72, 161, 31, 211, 105, 171, 215, 255, 106, 41, 6, 102, 147, 19, 229, 90, 190, 106, 87, 96, 252, 25, 152, 160, 174, 76, 203, 206, 236, 235, 149, 52, 228, 244, 228, 5, 207, 49, 211, 97, 118, 241, 62, 232, 185, 212, 25, 189, 187, 110, 0, 164, 142, 54, 84, 45, 179, 224, 229, 84, 197, 157, 58, 49, 170, 178, 97, 161, 76, 223, 121, 121, 68, 75, 179, 151, 151, 104, 89, 37, 145, 182, 149, 17, 180, 157, 144, 103 }, false));
+				whLayer = LayerMask.NameToLayer(StringEncryptor.Decrypt(new byte[] { 129, 81, 169, 160, 36, 147, 126, 121, 111, 220, 209, 107, 30, 111, 167, 51, 136, 135, 113, 235, 43, 124, 174, 232, 118, 53, 138, 119, 228, 194, 80, 186, 106, 28, 153, 134, 12, 62, 161, 123, 72, 161, 31, 211, 105, 171, 215, 255, 106, 41, 6, 102, 147, 19, 229, 90, 190, 106, 87, 96, 252, 25, 152, 160, 174, 76, 203, 206, 236, 235, 149, 52, 228, 244, 228, 5, 207, 49, 211, 97, 118, 241, 62, 232, 185, 212, 25, 189, 187, 110, 0, 164, 142, 54, 84, 45, 179, 224, 229, 84, 197, 157, 58, 49, 170, 178, 97, 161, 76, 223, 121, 121, 68, 75, 179, 151, 151, 104, 89, 37, 145, 182, 149, 17, 180, 157, 144, 103 }, false));
 			}
 
-			if (rLayerMaskVs3x3 == -1)
+			if (whLayerMask == -1)
 			{
-				rLayerMaskVs3x3 = LayerMask.GetMask(StringEncryptor.Decrypt(new byte[] { 129, 81, 169, 160, 36, 147, 126, 121, 111, 220, 209, 107, 30, 111, 167, 51, 136, 135, 113, 235, 43, 124, 174, 232, 118, 53, 138, 119, 228, 194, 80, 186, 106, 28, 153, 134, 12, 62, 161, 123, 72, 161, 31, 211, 105, 171, 215, 255, 106, 41, 6, 102, 147, 19, 229, 90, 190, 106, 87, 96, 252, 25, 152, 160, 174, 76, 203, 206, 236, 235, 149, 52, 228, 244, 228, 5, 207, 49, 211, 97, 118, 241, 62, 232, 185, 212, 25, 189, 187, 110, 0, 164, 142, 54, 84, 45, 179, 224, 229, 84, 197, 157, 58, 49, 170, 178, 97, 161, 76, 223, 121, 121, 68, 75, 179, 151, 151, 104, 89, 37, 145, 182, 149, 17, 180, 157, 144, 103 }, false));
+				whLayerMask = LayerMask.GetMask(StringEncryptor.Decrypt(new byte[] { 129, 81, 169, 160, 36, 147, 126, 121, 111, 220, 209, 107, 30, 111, 167, 51, 136, 135, 113, 235, 43, 124, 174, 232, 118, 53, 138, 119, 228, 194, 80, 186, 106, 28, 153, 134, 12, 62, 161, 123, 72, 161, 31, 211, 105, 171, 215, 255, 106, 41, 6, 102, 147, 19, 229, 90, 190, 106, 87, 96, 252, 25, 152, 160, 174, 76, 203, 206, 236, 235, 149, 52, 228, 244, 228, 5, 207, 49, 211, 97, 118, 241, 62, 232, 185, 212, 25, 189, 187, 110, 0, 164, 142, 54, 84, 45, 179, 224, 229, 84, 197, 157, 58, 49, 170, 178, 97, 161, 76, 223, 121, 121, 68, 75, 179, 151, 151, 104, 89, 37, 145, 182, 149, 17, 180, 157, 144, 103 }, false));
 			}
 
 			if (detectorGo == null)
 			{
 				detectorGo = new GameObject(StringEncryptor.Decrypt(new byte[] { 93, 199, 25, 163, 65, 18, 232, 103, 240, 174, 83, 64, 180, 174, 97, 158, 154, 201, 125, 219, 98, 139, 185, 30, 10, 97, 8, 107, 240, 10, 200, 89, 107, 191, 93, 89, 10, 220, 163, 27, 235, 61, 161, 242, 33, 101, 113, 204, 24, 48, 185, 174, 26, 231, 230, 154, 81, 122, 58, 235, 31, 32, 251, 164, 11, 131, 189, 173, 128, 129, 186, 17, 167, 171, 120, 206, 90, 231, 166, 57, 50, 188, 163, 58, 170, 6, 74, 153, 151, 133, 102, 161, 133, 31, 205, 19, 244, 135, 139, 153, 69, 212, 183, 216, 243, 48, 181, 231, 201, 89, 199, 236, 1, 0, 130, 240, 245, 198, 223, 102, 188, 72, 193, 97, 120, 226, 122, 18 }, false));
-				detectorGo.layer = rLayerVs3x3;
+				detectorGo.layer = whLayer;
 				detectorGo.transform.position = spawnPosition;
 				// The container survives scene loads. It goes away only through the Destroy calls
 				// here or in OnDestroy.
@@ -637,7 +637,7 @@ namespace CodeStage.AntiCheat.Detectors
 				{
 					colliderHolder = new GameObject(StringEncryptor.Decrypt(new byte[] { 135, 165, 23, 181, 120, 244, 222, 157, 8, 215, 204, 57, 230, 57, 232, 52, 18, 13, 151, 59, 112, 28, 7, 132, 98, 123, 243, 64, 206, 20, 142, 44, 208, 108, 68, 206, 119, 168, 64, 8, 68, 12, 64, 89, 4, 59, 185, 149, 216, 24, 98, 34, 250, 139, 151, 152, 205, 85, 173, 253, 137, 225, 208, 73, 9, 18, 199, 130, 8, 247, 96, 22, 204, 199, 148, 241, 91, 118, 201, 159, 226, 192, 182, 233, 187, 124, 190, 175, 125, 191, 234, 160, 61, 61, 211, 74, 146, 97, 240, 25, 102, 79, 140, 242, 108, 56, 48, 176, 195, 74, 59, 24, 103, 249, 69, 179, 78, 60, 57, 187, 158, 109, 80, 13, 83, 45, 113, 110 }, false));
 					colliderHolder.AddComponent<BoxCollider>();
-					colliderHolder.layer = rLayerVs3x3;
+					colliderHolder.layer = whLayer;
 					colliderHolder.transform.parent = detectorGo.transform;
 					// The wall is 3 wide, 3 tall and 0.5 deep.
 					colliderHolder.transform.localScale = new UnityEngine.Vector3(3f, 3f, 0.5f);
@@ -733,7 +733,7 @@ namespace CodeStage.AntiCheat.Detectors
 							// both capsules.
 							Destroy(bc.GetComponent<BoxCollider>());
 							bc.name = StringEncryptor.Decrypt(new byte[] { 120, 218, 149, 186, 113, 221, 231, 147, 71, 110, 72, 128, 124, 199, 255, 15, 201, 229, 130, 23, 10, 224, 134, 177, 81, 51, 1, 9, 5, 109, 147, 103, 253, 100, 5, 169, 223, 240, 70, 79, 148, 89, 170, 183, 152, 214, 154, 69, 132, 242, 185, 254, 224, 24, 60, 240, 204, 48, 12, 128, 52, 160, 186, 247, 15, 194, 170, 204, 210, 80, 58, 88, 163, 236, 118, 157, 248, 213, 235, 91, 107, 84, 232, 224, 7, 235, 13, 3, 131, 94, 78, 223, 195, 55, 66, 111, 186, 86, 53, 32, 136, 95, 147, 93, 196, 185, 105, 228, 56, 146, 34, 241, 60, 98, 121, 114, 179, 253, 176, 35, 180, 28, 33, 53, 180, 116, 144, 160 }, false);
-							bc.layer = rLayerVs3x3;
+							bc.layer = whLayer;
 							bc.transform.parent = detectorGo.transform;
 							bc.transform.localPosition = new Vector3(0f, 0f, 0f);
 
@@ -751,7 +751,7 @@ namespace CodeStage.AntiCheat.Detectors
 							GameObject sp = GameObject.CreatePrimitive(PrimitiveType.Quad);
 							Destroy(sp.GetComponent<MeshCollider>());
 							sp.name = StringEncryptor.Decrypt(new byte[] { 105, 95, 3, 103, 231, 58, 12, 226, 49, 175, 72, 217, 184, 219, 0, 220, 69, 81, 77, 3, 45, 111, 97, 89, 78, 19, 156, 134, 150, 131, 174, 227, 155, 218, 31, 86, 133, 188, 67, 160, 37, 125, 208, 52, 246, 13, 52, 182, 236, 210, 106, 189, 7, 228, 167, 216, 36, 200, 253, 6, 142, 101, 12, 184, 127, 125, 33, 233, 113, 151, 143, 141, 192, 222, 246, 236, 152, 81, 20, 198, 179, 65, 24, 85, 91, 30, 243, 239, 58, 164, 109, 42, 2, 127, 52, 94, 15, 252, 170, 111, 205, 243, 201, 68, 187, 189, 163, 87, 109, 116, 219, 244, 226, 237, 85, 48, 2, 82, 193, 134, 51, 201, 112, 23, 58, 48, 241, 172 }, false);
-							sp.layer = rLayerVs3x3;
+							sp.layer = whLayer;
 							sp.transform.parent = detectorGo.transform;
 							// The quad sits behind the cube as seen from the camera and is 0.7
 							// units wide. When the cube is drawn normally, the quad never reaches
@@ -768,7 +768,7 @@ namespace CodeStage.AntiCheat.Detectors
 
 						GameObject wf = new GameObject(StringEncryptor.Decrypt(new byte[] { 110, 176, 118, 41, 180, 2, 141, 233, 160, 76, 180, 41, 207, 142, 2, 251, 134, 34, 73, 197, 66, 107, 86, 21, 154, 157, 70, 139, 55, 56, 57, 49, 214, 162, 249, 22, 178, 175, 58, 41, 187, 200, 254, 225, 124, 233, 80, 75, 66, 44, 30, 110, 180, 154, 139, 252, 98, 164, 235, 213, 105, 35, 97, 137, 15, 25, 136, 193, 219, 83, 204, 190, 64, 13, 251, 219, 141, 152, 183, 63, 77, 123, 133, 156, 249, 208, 224, 183, 64, 184, 244, 130, 129, 164, 194, 194, 245, 149, 76, 179, 28, 187, 106, 144, 119, 170, 76, 102, 78, 29, 211, 46, 68, 199, 185, 49, 122, 106, 53, 79, 91, 75, 92, 237, 59, 149, 218, 215 }, false));
 						wfCam = wf.AddComponent<Camera>();
-						wfCam.gameObject.layer = rLayerVs3x3;
+						wfCam.gameObject.layer = whLayer;
 						wfCam.transform.parent = detectorGo.transform;
 						wfCam.transform.localPosition = new Vector3(0f, 0f, -1f);
 						wfCam.clearFlags = CameraClearFlags.SolidColor;
@@ -805,28 +805,28 @@ namespace CodeStage.AntiCheat.Detectors
 
 			if (checkRaycast)
 			{
-				if (wfTarget == null)
+				if (raycastTarget == null)
 				{
-					wfTarget = GameObject.CreatePrimitive(PrimitiveType.Plane);
-					wfTarget.name = StringEncryptor.Decrypt(new byte[] { 154, 215, 230, 229, 196, 43, 216, 109, 57, 37, 228, 103, 17, 17, 184, 130, 232, 131, 112, 135, 33, 36, 161, 99, 87, 204, 1, 176, 55, 219, 3, 130, 134, 39, 35, 194, 62, 205, 72, 107, 30, 164, 136, 123, 215, 19, 183, 228, 79, 165, 135, 36, 96, 139, 191, 52, 91, 145, 90, 27, 218, 24, 144, 248, 91, 206, 227, 104, 158, 10, 210, 32, 103, 5, 130, 196, 93, 80, 152, 249, 121, 1, 16, 194, 226, 72, 166, 99, 116, 2, 0, 42, 54, 230, 182, 246, 178, 207, 72, 120, 242, 220, 97, 204, 59, 159, 139, 185, 180, 159, 30, 213, 99, 88, 119, 69, 61, 171, 5, 217, 63, 115, 74, 28, 243, 216, 228, 120 }, false);
-					wfTarget.layer = rLayerVs3x3;
-					wfTarget.transform.parent = detectorGo.transform;
+					raycastTarget = GameObject.CreatePrimitive(PrimitiveType.Plane);
+					raycastTarget.name = StringEncryptor.Decrypt(new byte[] { 154, 215, 230, 229, 196, 43, 216, 109, 57, 37, 228, 103, 17, 17, 184, 130, 232, 131, 112, 135, 33, 36, 161, 99, 87, 204, 1, 176, 55, 219, 3, 130, 134, 39, 35, 194, 62, 205, 72, 107, 30, 164, 136, 123, 215, 19, 183, 228, 79, 165, 135, 36, 96, 139, 191, 52, 91, 145, 90, 27, 218, 24, 144, 248, 91, 206, 227, 104, 158, 10, 210, 32, 103, 5, 130, 196, 93, 80, 152, 249, 121, 1, 16, 194, 226, 72, 166, 99, 116, 2, 0, 42, 54, 230, 182, 246, 178, 207, 72, 120, 242, 220, 97, 204, 59, 159, 139, 185, 180, 159, 30, 213, 99, 88, 119, 69, 61, 171, 5, 217, 63, 115, 74, 28, 243, 216, 228, 120 }, false);
+					raycastTarget.layer = whLayer;
+					raycastTarget.transform.parent = detectorGo.transform;
 					// The plane primitive is 10x10 units, so a scale of 0.2 makes it 2x2. Rotating
 					// 270 degrees about x turns its normal from +y to -z, facing back at the ray
 					// origin. Mesh collider raycasts hit front faces by default.
-					wfTarget.transform.localScale = new UnityEngine.Vector3(0.2f, 1f, 0.2f);
-					wfTarget.transform.localRotation = UnityEngine.Quaternion.Euler(270f, 0f, 0f);
-					wfTarget.transform.localPosition = new Vector3(0f, 0f, 1.4f);
+					raycastTarget.transform.localScale = new UnityEngine.Vector3(0.2f, 1f, 0.2f);
+					raycastTarget.transform.localRotation = UnityEngine.Quaternion.Euler(270f, 0f, 0f);
+					raycastTarget.transform.localPosition = new Vector3(0f, 0f, 1.4f);
 
 					// Renderer and MeshFilter are removed but the MeshCollider stays, so the
 					// target cannot be seen yet the ray still hits it.
-					UnityEngine.Object.Destroy(wfTarget.GetComponent<Renderer>());
-					UnityEngine.Object.Destroy(wfTarget.GetComponent<MeshFilter>());
+					UnityEngine.Object.Destroy(raycastTarget.GetComponent<Renderer>());
+					UnityEngine.Object.Destroy(raycastTarget.GetComponent<MeshFilter>());
 				}
 			}
-			else if (!checkRaycast && wfTarget != null)
+			else if (!checkRaycast && raycastTarget != null)
 			{
-				Destroy(wfTarget);
+				Destroy(raycastTarget);
 			}
 		}
 
@@ -1011,14 +1011,14 @@ namespace CodeStage.AntiCheat.Detectors
 			// The ray starts at the container origin, inside the wall box, so that box is not
 			// reported. Within 1.5 units along local +z the only collider on the mask is the
 			// target plane at z 1.4. The capsules at x ±0.75 with radius 0.5 stay clear of x 0.
-			if (Physics.RaycastNonAlloc(detectorGo.transform.position, detectorGo.transform.TransformDirection(UnityEngine.Vector3.forward), raycastHits, 1.5f, rLayerMaskVs3x3) > 0)
+			if (Physics.RaycastNonAlloc(detectorGo.transform.position, detectorGo.transform.TransformDirection(UnityEngine.Vector3.forward), raycastHits, 1.5f, whLayerMask) > 0)
 			{
-				if (rgFalsePositives > 0)
-					rgFalsePositives = 0;
+				if (raycastFalsePositives > 0)
+					raycastFalsePositives = 0;
 			}
 			else
 			{
-				rgFalsePositives++;
+				raycastFalsePositives++;
 				// On detection the method returns without rescheduling, so the raycast check ends
 				// here.
 				if (DetectIfNeeded())
@@ -1062,25 +1062,25 @@ namespace CodeStage.AntiCheat.Detectors
 
 		private void CreateRigidbodyTarget()
 		{
-			GameObject rb = new GameObject(StringEncryptor.Decrypt(new byte[] { 115, 255, 131, 99, 14, 63, 98, 65, 153, 1, 50, 148, 244, 14, 87, 124, 205, 198, 89, 39, 135, 23, 232, 181, 78, 105, 182, 56, 164, 0, 89, 198, 83, 195, 251, 227, 6, 167, 154, 135, 131, 210, 239, 68, 90, 65, 20, 233, 207, 209, 185, 168, 84, 89, 43, 60, 73, 190, 46, 12, 122, 221, 73, 70, 241, 239, 23, 97, 41, 248, 231, 11, 205, 66, 141, 165, 246, 104, 3, 44, 96, 11, 56, 0, 125, 40, 156, 88, 102, 96, 112, 149, 133, 87, 96, 224, 36, 181, 106, 58, 172, 136, 52, 73, 158, 105, 121, 200, 157, 169, 194, 169, 193, 250, 12, 231, 191, 199, 48, 195, 245, 157, 38, 45, 255, 142, 36, 112 }, false));
+			GameObject capsule = new GameObject(StringEncryptor.Decrypt(new byte[] { 115, 255, 131, 99, 14, 63, 98, 65, 153, 1, 50, 148, 244, 14, 87, 124, 205, 198, 89, 39, 135, 23, 232, 181, 78, 105, 182, 56, 164, 0, 89, 198, 83, 195, 251, 227, 6, 167, 154, 135, 131, 210, 239, 68, 90, 65, 20, 233, 207, 209, 185, 168, 84, 89, 43, 60, 73, 190, 46, 12, 122, 221, 73, 70, 241, 239, 23, 97, 41, 248, 231, 11, 205, 66, 141, 165, 246, 104, 3, 44, 96, 11, 56, 0, 125, 40, 156, 88, 102, 96, 112, 149, 133, 87, 96, 224, 36, 181, 106, 58, 172, 136, 52, 73, 158, 105, 121, 200, 157, 169, 194, 169, 193, 250, 12, 231, 191, 199, 48, 195, 245, 157, 38, 45, 255, 142, 36, 112 }, false));
 			// A 2-unit capsule with the default 0.5 radius at x 0.75 spans x 0.25 to 1.25, inside
 			// the 3-unit-wide wall.
-			rb.AddComponent<CapsuleCollider>().height = 2;
-			rb.layer = rLayerVs3x3;
-			rb.transform.parent = detectorGo.transform;
-			rb.transform.localPosition = new UnityEngine.Vector3(0.75f, 0.00f, -1f);
+			capsule.AddComponent<CapsuleCollider>().height = 2;
+			capsule.layer = whLayer;
+			capsule.transform.parent = detectorGo.transform;
+			capsule.transform.localPosition = new UnityEngine.Vector3(0.75f, 0.00f, -1f);
 
-			this.rb = rb.AddComponent<Rigidbody>();
+			rb = capsule.AddComponent<Rigidbody>();
 			// With gravity off, the body moves only by the velocity set in PNRPLPPPNOMMPMP,
 			// straight along local z.
-			this.rb.useGravity = false;
+			rb.useGravity = false;
 		}
 
 		private void CreateControllerTarget()
 		{
 			var capsule = new GameObject(StringEncryptor.Decrypt(new byte[] { 98, 19, 140, 79, 214, 86, 67, 198, 209, 212, 47, 44, 54, 103, 221, 195, 155, 212, 145, 77, 213, 28, 6, 174, 217, 145, 163, 47, 184, 88, 154, 178, 79, 201, 242, 26, 92, 213, 163, 119, 16, 57, 228, 229, 75, 16, 153, 250, 253, 162, 139, 107, 152, 30, 96, 69, 109, 10, 136, 80, 114, 24, 154, 91, 114, 156, 115, 138, 231, 156, 186, 103, 135, 104, 16, 242, 206, 53, 177, 76, 163, 53, 200, 109, 2, 11, 54, 39, 211, 142, 114, 126, 103, 216, 251, 35, 180, 235, 82, 51, 47, 94, 88, 58, 62, 251, 94, 135, 77, 15, 24, 153, 99, 232, 84, 75, 104, 247, 183, 183, 239, 174, 51, 127, 185, 255, 44, 71 }, false));
 			capsule.AddComponent<UnityEngine.CapsuleCollider>().height = 2f;
-			capsule.layer = rLayerVs3x3;
+			capsule.layer = whLayer;
 			capsule.transform.parent = detectorGo.transform;
 			capsule.transform.localPosition = new UnityEngine.Vector3(-0.75f, 0.0f, -1f);
 
@@ -1115,7 +1115,7 @@ namespace CodeStage.AntiCheat.Detectors
 			// each check zeroes its counter after a pass, so with the default limit of 3 a
 			// detection fires on the fourth failure in a row.
 			if (controllerFP > maxFalsePositives || rigidbodyFP > maxFalsePositives ||
-			    wfFalsePositives > maxFalsePositives || rgFalsePositives > maxFalsePositives)
+			    wfFalsePositives > maxFalsePositives || raycastFalsePositives > maxFalsePositives)
 			{
 				Detect();
 				detected = true;
