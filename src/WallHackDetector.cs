@@ -16,10 +16,12 @@ namespace CodeStage.AntiCheat.Detectors
 		internal const string LOG_PREFIX = "[ACTk] WallHack Detector: ";
 		private const string WIREFRAME_SHADER_NAME = "Hidden/ACTk/WallHackTexture";
 		/// <summary>
-		/// The 4x4 size is written as literals in the textures, render target and ReadPixels
-		/// rectangle below, and these must all agree.
+		/// Side of the square pattern texture, in pixels.
 		/// </summary>
 		private const int SHADER_TEXTURE_SIZE = 4;
+		/// <summary>
+		/// Side of the square render target and its read-back texture, in pixels.
+		/// </summary>
 		private const int RENDER_TEXTURE_SIZE = 4;
 
 		#region inspector members
@@ -690,7 +692,7 @@ namespace CodeStage.AntiCheat.Detectors
 						{
 							// SetPixels fills from the bottom row, so pixels 0 to 7 (rows 0 and 1)
 							// take colorA and rows 2 and 3 take colorB.
-							textureA = new Texture2D(4, 4, TextureFormat.RGB24, false);
+							textureA = new Texture2D(SHADER_TEXTURE_SIZE, SHADER_TEXTURE_SIZE, TextureFormat.RGB24, false);
 							textureA.filterMode = FilterMode.Point;
 							Color[] pixels = new Color[16];
 
@@ -707,7 +709,7 @@ namespace CodeStage.AntiCheat.Detectors
 						{
 							// The 24-bit depth buffer lets the cube hide the quad behind it. Point
 							// filtering keeps each texel one pattern colour when it is read back.
-							checkRT = new RenderTexture(4, 4, 24, RenderTextureFormat.ARGB32, RenderTextureReadWrite.Default);
+							checkRT = new RenderTexture(RENDER_TEXTURE_SIZE, RENDER_TEXTURE_SIZE, 24, RenderTextureFormat.ARGB32, RenderTextureReadWrite.Default);
 							checkRT.autoGenerateMips = false;
 							checkRT.filterMode = FilterMode.Point;
 							checkRT.Create();
@@ -715,7 +717,7 @@ namespace CodeStage.AntiCheat.Detectors
 
 						if (textureB == null)
 						{
-							textureB = new Texture2D(4, 4, TextureFormat.RGB24, false);
+							textureB = new Texture2D(RENDER_TEXTURE_SIZE, RENDER_TEXTURE_SIZE, TextureFormat.RGB24, false);
 							textureB.filterMode = FilterMode.Point;
 						}
 
@@ -954,7 +956,7 @@ namespace CodeStage.AntiCheat.Detectors
 			while (!checkRT.IsCreated())
 				yield return endOfFrame;
 
-			textureB.ReadPixels(new Rect(0, 0, 4, 4), 0, 0, false);
+			textureB.ReadPixels(new Rect(0, 0, RENDER_TEXTURE_SIZE, RENDER_TEXTURE_SIZE), 0, 0, false);
 			textureB.Apply();
 
 			RenderTexture.active = cRTPrevious;
