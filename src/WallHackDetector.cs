@@ -66,7 +66,7 @@ namespace CodeStage.AntiCheat.Detectors
 		/// <summary>
 		/// World position of the detector's service objects.
 		/// </summary>
-		public UnityEngine.Vector3 spawnPosition;
+		public Vector3 spawnPosition;
 		#endregion
 
 		#region public methods
@@ -457,7 +457,7 @@ namespace CodeStage.AntiCheat.Detectors
 			{
 				// Each frame moves 0.01 along z, plus up to 0.002 sideways. From a front edge at z
 				// -0.5 to the wall face at -0.25 takes 25 frames.
-				ch.Move(new UnityEngine.Vector3(UnityEngine.Random.Range(-0.002f, 0.002f), 0f, chForce));
+				ch.Move(new Vector3(Random.Range(-0.002f, 0.002f), 0f, chForce));
 				if (ch.transform.localPosition.z > 1f)
 				{
 					controllerFP++;
@@ -482,7 +482,7 @@ namespace CodeStage.AntiCheat.Detectors
 		/// <param name="maxFalsePositives">
 		/// Max number of false-positive detections allowed before detector will be triggered.
 		/// </param>
-		private void StartDetectionInternal(UnityEngine.Events.UnityAction detectionMethod, UnityEngine.Vector3 spawnPosition, byte maxFalsePositives)
+		private void StartDetectionInternal(UnityAction detectionMethod, Vector3 spawnPosition, byte maxFalsePositives)
 		{
 			if (isRunning)
 			{
@@ -642,8 +642,8 @@ namespace CodeStage.AntiCheat.Detectors
 					colliderHolder.layer = whLayer;
 					colliderHolder.transform.parent = detectorGo.transform;
 					// The wall is 3 wide, 3 tall and 0.5 deep.
-					colliderHolder.transform.localScale = new UnityEngine.Vector3(3f, 3f, 0.5f);
-					colliderHolder.transform.localPosition = UnityEngine.Vector3.zero;
+					colliderHolder.transform.localScale = new Vector3(3f, 3f, 0.5f);
+					colliderHolder.transform.localPosition = Vector3.zero;
 				}
 			}
 			else if (!checkRigidbody && !checkController && colliderHolder != null)
@@ -758,8 +758,8 @@ namespace CodeStage.AntiCheat.Detectors
 							// The quad sits behind the cube as seen from the camera and is 0.7
 							// units wide. When the cube is drawn normally, the quad never reaches
 							// the target.
-							sp.transform.localPosition = new UnityEngine.Vector3(0f, 0f, 1f);
-							sp.transform.localScale = new UnityEngine.Vector3(0.7f, 0.7f, 0.7f);
+							sp.transform.localPosition = new Vector3(0f, 0f, 1f);
+							sp.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
 
 							mrWireframe = sp.GetComponent<MeshRenderer>();
 							mrWireframe.sharedMaterial = matDrawer;
@@ -816,14 +816,14 @@ namespace CodeStage.AntiCheat.Detectors
 					// The plane primitive is 10x10 units, so a scale of 0.2 makes it 2x2. Rotating
 					// 270 degrees about x turns its normal from +y to -z, facing back at the ray
 					// origin. Mesh collider raycasts hit front faces by default.
-					raycastTarget.transform.localScale = new UnityEngine.Vector3(0.2f, 1f, 0.2f);
-					raycastTarget.transform.localRotation = UnityEngine.Quaternion.Euler(270f, 0f, 0f);
+					raycastTarget.transform.localScale = new Vector3(0.2f, 1f, 0.2f);
+					raycastTarget.transform.localRotation = Quaternion.Euler(270f, 0f, 0f);
 					raycastTarget.transform.localPosition = new Vector3(0f, 0f, 1.4f);
 
 					// Renderer and MeshFilter are removed but the MeshCollider stays, so the
 					// target cannot be seen yet the ray still hits it.
-					UnityEngine.Object.Destroy(raycastTarget.GetComponent<Renderer>());
-					UnityEngine.Object.Destroy(raycastTarget.GetComponent<MeshFilter>());
+					Destroy(raycastTarget.GetComponent<Renderer>());
+					Destroy(raycastTarget.GetComponent<MeshFilter>());
 				}
 			}
 			else if (!checkRaycast && raycastTarget != null)
@@ -868,12 +868,12 @@ namespace CodeStage.AntiCheat.Detectors
 			if (rb.transform.localPosition.z <= 1f && rigidbodyFP > 0)
 				rigidbodyFP = 0;
 
-			rb.rotation = UnityEngine.Quaternion.identity;
-			rb.angularVelocity = UnityEngine.Vector3.zero;
+			rb.rotation = Quaternion.identity;
+			rb.angularVelocity = Vector3.zero;
 			// At velocity (0, 0, 1) the body moves 1 unit per second. A capsule of radius 0.5
 			// centred at z -1 has its front at -0.5 and meets the wall face at -0.25 after about
 			// 0.25 s, well within the 4 s passed to Invoke below.
-			rb.transform.localPosition = new UnityEngine.Vector3(0.75f, 0F, -1f);
+			rb.transform.localPosition = new Vector3(0.75f, 0f, -1f);
 			rb.velocity = rigidbodyForce;
 
 			// Schedules a call 4 seconds later, by the same encrypted name that StopRigidbodyCheck
@@ -899,7 +899,7 @@ namespace CodeStage.AntiCheat.Detectors
 			if (ch.transform.localPosition.z <= 1f && controllerFP > 0)
 				controllerFP = 0;
 
-			ch.transform.localPosition = new UnityEngine.Vector3(-0.75f, 0, -1f);
+			ch.transform.localPosition = new Vector3(-0.75f, 0f, -1f);
 			chForce = 0.01f;
 			// Schedules a call 4 seconds later, by the same encrypted name that
 			// StopControllerCheck cancels.
@@ -1013,7 +1013,7 @@ namespace CodeStage.AntiCheat.Detectors
 			// The ray starts at the container origin, inside the wall box, so that box is not
 			// reported. Within 1.5 units along local +z the only collider on the mask is the
 			// target plane at z 1.4. The capsules at x ±0.75 with radius 0.5 stay clear of x 0.
-			if (Physics.RaycastNonAlloc(detectorGo.transform.position, detectorGo.transform.TransformDirection(UnityEngine.Vector3.forward), raycastHits, 1.5f, whLayerMask) > 0)
+			if (Physics.RaycastNonAlloc(detectorGo.transform.position, detectorGo.transform.TransformDirection(Vector3.forward), raycastHits, 1.5f, whLayerMask) > 0)
 			{
 				if (raycastFalsePositives > 0)
 					raycastFalsePositives = 0;
@@ -1037,7 +1037,7 @@ namespace CodeStage.AntiCheat.Detectors
 			// Freezes the body where it is. Its position decides whether the next start clears
 			// rigidbodyFP.
 			if (rb)
-				rb.velocity = UnityEngine.Vector3.zero;
+				rb.velocity = Vector3.zero;
 
 			CancelInvoke(StringEncryptor.Decrypt(new byte[] { 54, 115, 11, 216, 212, 46, 227, 9, 117, 211, 191, 54, 111, 211, 49, 159, 192, 47, 88, 18, 111, 72, 178, 205, 17, 23, 79, 45, 229, 58, 17, 66, 34, 33, 251, 95, 102, 135, 117, 241, 249, 237, 191, 237, 135, 41, 18, 231, 33, 76, 235, 13, 176, 220, 39, 189, 70, 4, 1, 5, 85, 25, 86, 121, 30, 224, 179, 104, 9, 183, 66, 94, 184, 136, 208, 62, 234, 161, 246, 205, 204, 101, 110, 38, 112, 135, 64, 42, 219, 164, 14, 205, 178, 156, 0, 101, 250, 213, 126, 137, 114, 211, 142, 98, 93, 15, 184, 17, 48, 20, 162, 22, 55, 88, 156, 181, 174, 253, 143, 125, 226, 72, 118, 229, 55, 32, 64, 121 }, false));
 		}
@@ -1070,7 +1070,7 @@ namespace CodeStage.AntiCheat.Detectors
 			capsule.AddComponent<CapsuleCollider>().height = 2;
 			capsule.layer = whLayer;
 			capsule.transform.parent = detectorGo.transform;
-			capsule.transform.localPosition = new UnityEngine.Vector3(0.75f, 0.00f, -1f);
+			capsule.transform.localPosition = new Vector3(0.75f, 0f, -1f);
 
 			rb = capsule.AddComponent<Rigidbody>();
 			// With gravity off, the body moves only by the velocity set in PNRPLPPPNOMMPMP,
@@ -1081,14 +1081,14 @@ namespace CodeStage.AntiCheat.Detectors
 		private void CreateControllerTarget()
 		{
 			var capsule = new GameObject(StringEncryptor.Decrypt(new byte[] { 98, 19, 140, 79, 214, 86, 67, 198, 209, 212, 47, 44, 54, 103, 221, 195, 155, 212, 145, 77, 213, 28, 6, 174, 217, 145, 163, 47, 184, 88, 154, 178, 79, 201, 242, 26, 92, 213, 163, 119, 16, 57, 228, 229, 75, 16, 153, 250, 253, 162, 139, 107, 152, 30, 96, 69, 109, 10, 136, 80, 114, 24, 154, 91, 114, 156, 115, 138, 231, 156, 186, 103, 135, 104, 16, 242, 206, 53, 177, 76, 163, 53, 200, 109, 2, 11, 54, 39, 211, 142, 114, 126, 103, 216, 251, 35, 180, 235, 82, 51, 47, 94, 88, 58, 62, 251, 94, 135, 77, 15, 24, 153, 99, 232, 84, 75, 104, 247, 183, 183, 239, 174, 51, 127, 185, 255, 44, 71 }, false));
-			capsule.AddComponent<UnityEngine.CapsuleCollider>().height = 2f;
+			capsule.AddComponent<CapsuleCollider>().height = 2f;
 			capsule.layer = whLayer;
 			capsule.transform.parent = detectorGo.transform;
-			capsule.transform.localPosition = new UnityEngine.Vector3(-0.75f, 0.0f, -1f);
+			capsule.transform.localPosition = new Vector3(-0.75f, 0f, -1f);
 
 			// A CharacterController ignores velocity. It moves only through the Move calls in
 			// Update.
-			ch = capsule.AddComponent<UnityEngine.CharacterController>();
+			ch = capsule.AddComponent<CharacterController>();
 		}
 
 		private void DestroyRigidbodyTarget()
@@ -1096,7 +1096,7 @@ namespace CodeStage.AntiCheat.Detectors
 			if (!rb)
 				return;
 
-			UnityEngine.Object.Destroy(rb.gameObject);
+			Destroy(rb.gameObject);
 			rb = null;
 		}
 
@@ -1105,7 +1105,7 @@ namespace CodeStage.AntiCheat.Detectors
 			if (!ch)
 				return;
 
-			UnityEngine.Object.Destroy(ch.gameObject);
+			Destroy(ch.gameObject);
 			ch = null;
 		}
 
@@ -1127,14 +1127,14 @@ namespace CodeStage.AntiCheat.Detectors
 		}
 
 		#region static colors checker
-		private static UnityEngine.Color32 RandomColor32()
+		private static Color32 RandomColor32()
 		{
 			// Integer Random.Range excludes the upper bound, so each channel is 0 to 255. Alpha is
 			// always opaque.
-			return new UnityEngine.Color32((byte)UnityEngine.Random.Range(0, 256), (byte)UnityEngine.Random.Range(0, 256), (byte)UnityEngine.Random.Range(0, 256), (byte)255);
+			return new Color32((byte)Random.Range(0, 256), (byte)Random.Range(0, 256), (byte)Random.Range(0, 256), 255);
 		}
 
-		private static bool Color32InBounds(UnityEngine.Color32 a, UnityEngine.Color32 b, int diff)
+		private static bool Color32InBounds(Color32 a, Color32 b, int diff)
 		{
 			// Returns true when all three channels differ by less than diff; alpha is ignored.
 			// With diff 10, (100,100,100) against (109,91,105) is in bounds, but (110,100,100) is
